@@ -1,0 +1,5 @@
+window.consoleShared = {
+	focus: function ( element ) {
+		element.focus();
+	}
+};
