@@ -29,7 +29,7 @@ namespace Console
             LoadWindowPosition( false );
         }
 
-        private IDisposable disposable;
+        private IDisposable webHost;
 
         private void Window_ContentRendered( object sender, EventArgs e )
         {
@@ -44,7 +44,7 @@ namespace Console
                 // Set before Run so the first-render callback is in place before the page can
                 // render.
                 MainLayout.OnFirstRender = OnPageRendered;
-                disposable = BlazorWebViewHost.Run<Startup>( BlazorWebView, "console/app.html" );
+                webHost = BlazorWebViewHost.Run<Startup>( BlazorWebView, "console/app.html" );
             }
         }
 
@@ -71,14 +71,14 @@ namespace Console
 
         private void Window_Closing( object sender, System.ComponentModel.CancelEventArgs e )
         {
-            var window = new WindowPosition( Left, Top, Width, Height, WindowState == WindowState.Maximized );
+            var position = new WindowPosition( Left, Top, Width, Height, WindowState == WindowState.Maximized );
 
-            window.Save();
+            position.Save();
 
-            if ( disposable != null )
+            if ( webHost != null )
             {
-                disposable.Dispose();
-                disposable = null;
+                webHost.Dispose();
+                webHost = null;
             }
         }
 
@@ -157,11 +157,11 @@ namespace Console
             {
                 e.Handled = true;
 
-                Process[] myProcesses = Process.GetProcessesByName( "sbox" );
+                Process[] gameProcesses = Process.GetProcessesByName( "sbox" );
 
                 // Only the first matching process is brought forward; if none is running, nothing
                 // happens.
-                foreach ( Process instance in myProcesses )
+                foreach ( Process instance in gameProcesses )
                 {
                     SetForegroundWindow( instance.MainWindowHandle );
                     break;
@@ -173,8 +173,8 @@ namespace Console
         {
             // Focus goes to the first child window of the web view host, which is the window that
             // takes keyboard input.
-            IntPtr ieserver = GetWindow( BlazorWebView.Handle, GW_CHILD );
-            SetFocus( ieserver );
+            IntPtr inputWindow = GetWindow( BlazorWebView.Handle, GW_CHILD );
+            SetFocus( inputWindow );
         }
     }
 }
