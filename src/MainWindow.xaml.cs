@@ -71,9 +71,7 @@ namespace Console
 
         private void Window_Closing( object sender, System.ComponentModel.CancelEventArgs e )
         {
-            var position = new WindowPosition( Left, Top, Width, Height, WindowState == WindowState.Maximized );
-
-            position.Save();
+            new WindowPosition( Left, Top, Width, Height, WindowState == WindowState.Maximized ).Save();
 
             if ( webHost != null )
             {
